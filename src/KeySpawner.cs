@@ -22,7 +22,7 @@ public class KeySpawner : MonoBehaviour
 
 	public KeySpawner()
 	{
-		known_words1 = ((string[])(new string[] {"star", "hard", "line", "fast", "normal", "sleep", "sleepy", "drowsy", "chroma", "weird", "fish", "color", "gray", "grey", "hard", "velomira", "tosvik", "yolo", "ubrel", "plendavor", "quamisette", "dravolin", "zelvane", "morvik", "telbira", "gorvandel", "fluva", "nebra", "wobby", "halvoric", "brisko", "yavelle", "drun", "ostrela", "quibba", "selvor", "ulma", "pavri", "zov", "trumbel", "kelvo", "ombrelis", "virna", "ebo", "gubbly", "tavi", "mivora", "drossel", "drosel", "kelbo", "zumbo", "yeldo", "fanto", "brom", "bromme", "vek", "pavri"}));
+		known_words1 = ((string[])(new string[] {"star", "hard", "line", "fast", "normal", "sleep", "sleepy", "drowsy", "chroma", "weird", "fish", "color", "colour", "gray", "grey", "hard", "velomira", "tosvik", "yolo", "ubrel", "plendavor", "quamisette", "dravolin", "zelvane", "morvik", "telbira", "gorvandel", "fluva", "nebra", "wobby", "halvoric", "brisko", "yavelle", "drun", "ostrela", "quibba", "selvor", "ulma", "pavri", "zov", "trumbel", "kelvo", "ombrelis", "virna", "ebo", "gubbly", "tavi", "mivora", "drossel", "drosel", "kelbo", "zumbo", "yeldo", "fanto", "brom", "bromme", "vek", "pavri"}));
 		known_words2 = ((string[])(new string[] {"world", "explore", "qwerty", "cow", "typewriter", "zebra", "door", "pragmatist", "toilet", "zar", "copenhagen", "heartbeat", "winter", "walk", "drifting", "dawn", "sea", "valley", "monument", "gazers", "water", "falling", "favourite", "candy", "smashing", "pumpkins", "car", "supercalifragilisticexpialidocious", "feelings", "music", "clarinet", "eye", "bunker", "card", "xylophone", "gelati", "canon", "bird", "battery", "snowflake", "crystal", "computer", "synthesizer", "point", "illuminate", "puzzle", "fist", "fluid", "common", "birthday", "christmas", "holiday", "fish", "pig", "flamboyant", "dichotomies", "anachronistic", "innovation", "creation", "present", "failiure", "auditorium", "homework", "laundering", "flash", "flame", "lighter", "dizzy", "geranium", "duty", "calm", "thirsty", "racing", "accident", "cubicle", "station", "dinosaur", "eagle", "guitar", "amplifier", "code", "flawless", "letters", "bride", "wedding", "tree", "crust", "killer", "whale", "cassette", "telecaster", "animal", "dragon", "decibel", "gravity", "movies", "association", "mail", "player", "tennis", "football", "handball", "mice", "fragrance", "majesty", "metallic", "puppets", "grid", "meaning", "silly", "wig", "windy", "waves", "bland", "shirt", "pointless", "freak", "adolescence", "adult", "error", "quit", "shoot", "something", "wardrobe", "ontology", "epistemology", "methodological", "awesome", "awkward", "great", "ethnomusicology", "stories", "entrepreneurship", "school", "future", "paper", "interactive", "art", "note", "key", "glasses", "board", "lone", "flying", "knowing", "love", "torbel", "cool", "fuck", "paper", "screen", "think", "hello", "space", "mom", "dad", "how", "are", "this", "game", "orbit", "create", "fish", "rocket", "blip", "old", "dying", "living", "light", "dark", "strong", "weak", "word", "book", "laughter", "politics", "colors", "travel", "traverse", "play", "time", "why", "mega", "satan", "plant", "plants", "konami", "pc", "mac", "slow", "glass", "fragile", "english", "coffee", "tea", "sugar", "babe", "enemy", "fighter", "endless", "stop", "quit", "helvetica", "netflix", "chill", "modern", "old", "friend", "cheat", "Periwinkle", "lawnchair", "schooner", "macadamia", "wombat", "ampersand", "sword", "snooze", "god", "candle", "bike", "rain", "sun", "memory", "food", "brain", "interaction", "film", "mistake", "easy", "moon", "sun", "hate", "funny", "fun", "but", "ok", "swag", "bee"}));
 		// Starting value only needs to differ from every reversed known word so the first match is
 		// never blocked.
@@ -266,9 +266,9 @@ public class KeySpawner : MonoBehaviour
 			if (!word_found)
 			{
 				found_word = RuntimeServices.op_Addition(found_word, RuntimeServices.op_Addition(all_letters[i], ""));
-				// Passes i, which equals the number of letters older than the candidate; once a
-				// match is found the loop keeps running but stops building candidates.
-				word_found = compare_word(found_word, i);
+				// Passes the number of letters in the candidate; once a match is found the loop
+				// keeps running but stops building candidates.
+				word_found = compare_word(found_word, all_letters.Length - i);
 			}
 		}
 	}
@@ -350,8 +350,8 @@ public class KeySpawner : MonoBehaviour
 				}
 				UnityScript.Lang.Array all_go_array = new UnityScript.Lang.Array((IEnumerable)all_letters);
 				UnityScript.Lang.Array all_le_array = new UnityScript.Lang.Array((IEnumerable)all_go_letters);
-				// Pops length entries, the count of letters older than the word, so what survives
-				// is the oldest part and the matched letters are dropped from the end.
+				// Pops length entries, the matched letters, from the end, so the older letters
+				// survive.
 				for (int k = 0; k < length; k++)
 					all_go_array.Pop();
 				all_letters = ((string[])(all_go_array.ToBuiltin(typeof(string))));

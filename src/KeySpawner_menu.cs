@@ -147,14 +147,14 @@ public class KeySpawner_menu : MonoBehaviour {
 			if (!done)
 			{
 				found+=all_letters[i]+"";
-				done=compare_word(found,i);
+				done=compare_word(found,all_letters.Length-i);
 			}
 		}
 	}
 
 	/// <summary>
-	/// Length is the start index of the match; removing that many letters from the end keeps only
-	/// as many entries as preceded the word.
+	/// Length is the number of matched letters; removing that many from the end keeps the letters
+	/// that preceded the word.
 	/// </summary>
 	public virtual bool compare_word(string found, int length)
 	{

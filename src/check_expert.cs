@@ -105,9 +105,8 @@ public class check_expert : MonoBehaviour
 				else
 					if (!(time <= 12.2f))
 					{
-						// Fades the new text back in; at 12.2 alpha is already 0.45 and reaches 1
-						// at 13.3.
-						a = ((float)time - 11.3f) / 2;
+						// Fades the new text back in from 0 at 12.2 to 1 at 14.2.
+						a = ((float)time - 12.2f) / 2;
 						float T_21;
 						Color T_22;
 						T_21 = Mathf.Lerp(0.0f, 1.0f, ((float)a));

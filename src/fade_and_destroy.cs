@@ -20,11 +20,10 @@ public class fade_and_destroy : MonoBehaviour {
 	void Update () 
 	{
 		time+=Time.deltaTime;
-		// The fade formula assumes anim_time is 8; set_fade changes the thresholds but not the
-		// 4-second base.
+		// Fades out over the second half of anim_time.
 		if (time>anim_time/2)//fade out
 		{
-							float lerpedValue = (time-4)/4;
+							float lerpedValue = (time-anim_time/2)/(anim_time/2);
 							var value  =  Mathf.Lerp(1,0,lerpedValue);
 							var col=(gameObject.GetComponent(typeof(Text))as Text).color;
 							col.a=value;

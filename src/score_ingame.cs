@@ -76,7 +76,7 @@ public class score_ingame : MonoBehaviour
 	public void set_score(int scur)
 	{
 		score = scur;
-		// Restarts the fade but leaves the displayed text unchanged.
+		((Text)GetComponent(typeof(Text))).text = score + "";
 		time = 0;
 	}
 	

@@ -24,8 +24,7 @@ public class toggle_button : MonoBehaviour
 		// Starting time at 10 shows the final alpha at once, with no animation on load.
 		animtime *= Time.timeScale;
 		
-		// time is never reset to 0 in toggle or OnMouseDown, so the alpha jumps straight to 1 or
-		// 0.3.
+		// toggle and OnMouseDown reset time to 0, so the alpha moves to 1 or 0.3 over animtime.
 		if (time < animtime){time += Time.deltaTime;}
 		
 		t = time/animtime;
@@ -54,6 +53,7 @@ public class toggle_button : MonoBehaviour
 			is_on = 1;
 			AudioListener.volume = 1;
 		}
+		time = 0;
 	}
 	
 	public void OnMouseDown()
@@ -68,5 +68,6 @@ public class toggle_button : MonoBehaviour
 			is_on = 1;
 			AudioListener.volume = 1;
 		}
+		time = 0;
 	}
 }
