@@ -149,7 +149,6 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 	}
@@ -229,7 +228,7 @@ namespace UnityEngine
 	{
 		internal static System.Random source = new System.Random(0);
 		public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
-		public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
+		public static int Range(int min, int max) => source.Next(min, max);
 	}
 
 	public static class Time
