@@ -327,9 +327,9 @@ public class KeySpawner : MonoBehaviour
 					UnityEngine.Object.Instantiate(star_obj, new Vector3(0, 0, 0), Quaternion.identity);
 				prev_word = known_words[i];
 				// all_go_letters[0] is the newest object, so index j walks the matched word from
-				// its last typed letter back to its first; each is frozen and sent to a row spaced
-				// 0.5 apart.
-				for (int j = 0; j < known_words[i].Length; j++)
+				// its last typed letter back to its first, up to the 30 objects kept; each is frozen
+				// and sent to a row spaced 0.5 apart.
+				for (int j = 0; j < known_words[i].Length && j < all_go_letters.Length; j++)
 				{
 					all_go_letters[j].GetComponent<Rigidbody2D>().isKinematic = true;
 					((fade_and_destroy)(all_go_letters[j].GetComponent(typeof(fade_and_destroy)))).set_fade(((float)found.Length));

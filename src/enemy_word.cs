@@ -56,7 +56,10 @@ public class enemy_word : MonoBehaviour {
   	this.transform.localScale=new Vector3((word.Length*2),( this.transform.localScale.y),this.transform.localScale.z);//set the size of the box acording to the size of the word
 		}
 		else
+		{
 		Destroy(this.gameObject);
+		enabled=false;//no label, so no Update before the object leaves
+		}
   	
   	
 	}

@@ -96,6 +96,13 @@ public class GameTests
 	public void Word_matcher_reads_the_newest_letters_back_counts_a_repeat_once_and_keeps_older_letters()
 	{
 		Play();
+		// Typed one key a frame, so that no early letter has fallen to the bottom zone yet.
+		foreach (char key in "supercalifragilisticexpialidocious")
+		{
+			Input.Press(key.ToString());
+			UnityEngine.SceneManagement.SceneManager.Step(Program.Frame);
+		}
+		Assert.True(GameObject.Find("d").GetComponent<Rigidbody2D>().isKinematic);
 		Program.Type("cow");
 		Program.Type("star");
 		int stars = Stars;
