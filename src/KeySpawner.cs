@@ -350,10 +350,13 @@ public class KeySpawner : MonoBehaviour
 				}
 				UnityScript.Lang.Array all_go_array = new UnityScript.Lang.Array((IEnumerable)all_letters);
 				UnityScript.Lang.Array all_le_array = new UnityScript.Lang.Array((IEnumerable)all_go_letters);
-				// Pops length entries, the matched letters, from the end, so the older letters
-				// survive.
+				// Pops length entries, the matched letters, from the end, and their objects from the
+				// front, so the older letters survive.
 				for (int k = 0; k < length; k++)
+				{
 					all_go_array.Pop();
+					all_le_array.Shift();
+				}
 				all_letters = ((string[])(all_go_array.ToBuiltin(typeof(string))));
 				all_go_letters = ((GameObject[])(all_le_array.ToBuiltin(typeof(GameObject))));
 			}

@@ -30,6 +30,16 @@ namespace UnityScript.Lang
 			return last;
 		}
 
+		// As in JavaScript, an empty array shifts out null.
+		public object Shift()
+		{
+			if (items.Count == 0)
+				return null;
+			var first = items[0];
+			items.RemoveAt(0);
+			return first;
+		}
+
 		// A plain array of the element type holding the items.
 		public System.Array ToBuiltin(Type elementType)
 		{

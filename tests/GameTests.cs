@@ -112,6 +112,10 @@ public class GameTests
 		Assert.Equal(stars, Stars);
 		Program.Type("xgray");
 		Assert.True(On<Grayscale>());
+		Program.Type("ca");
+		Program.Type("cow");
+		Program.Type("r");
+		Assert.True(UnityEngine.Object.FindObjectsOfType<Rigidbody2D>().Last(letter => letter.name == "a").isKinematic);
 
 		Program.Boot();
 		Program.Line("8");
