@@ -19,7 +19,7 @@ namespace UnityScript.Lang
 		public static implicit operator Array(System.Array array) => new Array(array);
 
 		public int length => items.Count;
-		public object this[int index] { get => items[index]; set => items[index] = value; }
+		public object this[int index] => items[index];
 
 		public void Push(object value) => items.Add(value);
 
