@@ -30,19 +30,19 @@ public class check_expert : MonoBehaviour
 			if (!(expert_mode_was_on))
 				if (PlayerPrefs.GetInt("num_plays") > 3 && PlayerPrefs.GetInt("num_plays") < 7)
 				{
-					Debug.Log(("setting text! is big"));
+					Debug.Log("setting text! is big");
 					this.gameObject.GetComponent<Text>().text = "type expert for a greater challenge";
 					should_refade = true;
 				}
 				else
 				if (PlayerPrefs.GetInt("num_plays") >= 7)
 				{
-					Debug.Log(("num plays is big"));
+					Debug.Log("num plays is big");
 					// Range(0, 2) returns 0 or 1, so from the seventh play on the hint shows half
 					// the time.
 					if (UnityEngine.Random.Range(0, 2) >= 1.0f)
 					{
-						Debug.Log(("setting text! is big"));
+						Debug.Log("setting text! is big");
 						this.gameObject.GetComponent<Text>().text = "type expert for a greater challenge";
 						should_refade = true;
 					}
@@ -52,18 +52,18 @@ public class check_expert : MonoBehaviour
 		else 
 			if (PlayerPrefs.GetInt("num_plays") > 3 && PlayerPrefs.GetInt("num_plays") < 7)
 			{
-				Debug.Log(("setting text! is big"));
+				Debug.Log("setting text! is big");
 				this.gameObject.GetComponent<Text>().text = "type expert for a greater challenge";
 				should_refade = true;
 			}
 			else
 			if (PlayerPrefs.GetInt("num_plays") >= 7)
 			{
-				Debug.Log(("num plays is big"));
+				Debug.Log("num plays is big");
 				// Here Range(-1, 2) returns -1, 0 or 1, so only one load in three shows the hint.
 				if (UnityEngine.Random.Range(- 1, 2) >= 1.0f)
 				{
-					Debug.Log(("setting text! is big"));
+					Debug.Log("setting text! is big");
 					this.gameObject.GetComponent<Text>().text = "type expert for a greater challenge";
 					should_refade = true;
 				}
@@ -77,26 +77,23 @@ public class check_expert : MonoBehaviour
 		if (should_refade)
 		{
 			float a;
-			float T_9;
-			Color T_10;
+			float alpha;
+			Color col;
 			if (!(time <= 10) && !(time >= 12))
 			{
 				// Alpha falls from 1 to 0 between 10 and 12 seconds, e.g. at 11 a is 0.5.
 				a = (time - 10) / 2;
-				T_9 = Mathf.Lerp(1.0f, 0.0f, a);
-				T_10 = ((Text)(((Component)(this)).gameObject.GetComponent(typeof(Text)))).color;
-				T_10.a = T_9;
-				((Text)(((Component)(this)).gameObject.GetComponent(typeof(Text)))).color = T_10;
+				alpha = Mathf.Lerp(1.0f, 0.0f, a);
+				col = ((Text)(this.gameObject.GetComponent(typeof(Text)))).color;
+				col.a = alpha;
+				((Text)(this.gameObject.GetComponent(typeof(Text)))).color = col;
 			} 
 			else 
 				if (!(time <= 12) && !(time >= 12.2f))
 				{
-					float T_13;
-					Color T_14;
-					T_13 = 0;
-					T_14 = ((Text)(((Component)(this)).gameObject.GetComponent(typeof(Text)))).color;
-					T_14.a = T_13;
-					((Text)(((Component)(this)).gameObject.GetComponent(typeof(Text)))).color = T_14;
+					col = ((Text)(this.gameObject.GetComponent(typeof(Text)))).color;
+					col.a = 0;
+					((Text)(this.gameObject.GetComponent(typeof(Text)))).color = col;
 					if (Application.loadedLevel == 2)
 						this.gameObject.GetComponent<Text>().text = "type restart or exit";
 					else
@@ -106,13 +103,11 @@ public class check_expert : MonoBehaviour
 					if (!(time <= 12.2f))
 					{
 						// Fades the new text back in from 0 at 12.2 to 1 at 14.2.
-						a = ((float)time - 12.2f) / 2;
-						float T_21;
-						Color T_22;
-						T_21 = Mathf.Lerp(0.0f, 1.0f, ((float)a));
-						T_22 = ((Text)(((Component)(this)).gameObject.GetComponent(typeof(Text)))).color;
-						T_22.a = T_21;
-						((Text)(((Component)(this)).gameObject.GetComponent(typeof(Text)))).color = T_22;
+						a = (time - 12.2f) / 2;
+						alpha = Mathf.Lerp(0.0f, 1.0f, a);
+						col = ((Text)(this.gameObject.GetComponent(typeof(Text)))).color;
+						col.a = alpha;
+						((Text)(this.gameObject.GetComponent(typeof(Text)))).color = col;
 					}
 		}
 	}
