@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityStandardAssets.ImageEffects;
 
 [Serializable]
@@ -39,7 +36,7 @@ public class fade_in : MonoBehaviour
             this.expert_mode_was_on = ((score_saver)GameObject.Find("score_handler").GetComponent(typeof(score_saver))).is_expert();
             if (this.expert_mode_was_on)
             {
-                ((Behaviour)GameObject.FindGameObjectWithTag("MainCamera").GetComponent<ScreenOverlay>()).enabled = true;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<ScreenOverlay>().enabled = true;
             }
         }
         
@@ -47,7 +44,7 @@ public class fade_in : MonoBehaviour
         // constructor.
         if (Application.loadedLevel == 2)
         {
-            this.start_fade_time = (float)3.5;
+            this.start_fade_time = 3.5f;
         }
     }
     
@@ -55,12 +52,8 @@ public class fade_in : MonoBehaviour
     {
         this.time += Time.deltaTime;
         float t;
-        float lerpTime;
-        Color newAlpha;
-        float lerpTime2;
-        Color newAlpha2;
-        float lerpTime3;
-        Color newAlpha3;
+        float alpha;
+        Color col;
         // The branch is picked by the GameObject's name, so renaming "expmode" or "beat" drops
         // that object into the default fade.
         if (this.transform.name == "expmode")
@@ -70,10 +63,10 @@ public class fade_in : MonoBehaviour
                 // The expert label fades in from the first frame over 3 seconds and ignores
                 // start_fade_time. Mathf.Lerp clamps t, so the alpha stays at 1 afterwards.
                 t = this.time / 3;
-                lerpTime3 = Mathf.Lerp((float)0, 1, t);
-                newAlpha3 = (((Text)((Component)this).gameObject.GetComponent(typeof(Text))).color);
-                newAlpha3.a = lerpTime3;
-                ((Text)((Component)this).gameObject.GetComponent(typeof(Text))).color = newAlpha3;
+                alpha = Mathf.Lerp(0, 1, t);
+                col = ((Text)this.gameObject.GetComponent(typeof(Text))).color;
+                col.a = alpha;
+                ((Text)this.gameObject.GetComponent(typeof(Text))).color = col;
             }
         }
         else if (this.transform.name == "beat")
@@ -83,10 +76,10 @@ public class fade_in : MonoBehaviour
                 // Same 6-second ramp as the default branch, but only when the score was beaten.
                 // Example: with a start of 5, the alpha reaches 0.5 at 8 seconds.
                 t = (this.time - this.start_fade_time) / 6;
-                lerpTime = Mathf.Lerp((float)0, 1, t);
-                newAlpha = (((Text)((Component)this).gameObject.GetComponent(typeof(Text))).color);
-                newAlpha.a = lerpTime;
-                ((Text)((Component)this).gameObject.GetComponent(typeof(Text))).color = newAlpha;
+                alpha = Mathf.Lerp(0, 1, t);
+                col = ((Text)this.gameObject.GetComponent(typeof(Text))).color;
+                col.a = alpha;
+                ((Text)this.gameObject.GetComponent(typeof(Text))).color = col;
             }
         }
         else
@@ -94,10 +87,10 @@ public class fade_in : MonoBehaviour
             if (!(this.time <= this.start_fade_time))
             {
                 t = (this.time - this.start_fade_time) / 6;
-                lerpTime2 = Mathf.Lerp((float)0, 1, t);
-                newAlpha2 = (((Text)((Component)this).gameObject.GetComponent(typeof(Text))).color);
-                newAlpha2.a = lerpTime2;
-                ((Text)((Component)this).gameObject.GetComponent(typeof(Text))).color = newAlpha2;
+                alpha = Mathf.Lerp(0, 1, t);
+                col = ((Text)this.gameObject.GetComponent(typeof(Text))).color;
+                col.a = alpha;
+                ((Text)this.gameObject.GetComponent(typeof(Text))).color = col;
             }
         }
     }
