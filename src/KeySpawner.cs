@@ -22,8 +22,8 @@ public class KeySpawner : MonoBehaviour
 
 	public KeySpawner()
 	{
-		known_words1 = ((string[])(new string[] {"star", "hard", "line", "fast", "normal", "sleep", "sleepy", "drowsy", "chroma", "weird", "fish", "color", "colour", "gray", "grey", "hard", "velomira", "tosvik", "yolo", "ubrel", "plendavor", "quamisette", "dravolin", "zelvane", "morvik", "telbira", "gorvandel", "fluva", "nebra", "wobby", "halvoric", "brisko", "yavelle", "drun", "ostrela", "quibba", "selvor", "ulma", "pavri", "zov", "trumbel", "kelvo", "ombrelis", "virna", "ebo", "gubbly", "tavi", "mivora", "drossel", "drosel", "kelbo", "zumbo", "yeldo", "fanto", "brom", "bromme", "vek", "pavri"}));
-		known_words2 = ((string[])(new string[] {"world", "explore", "qwerty", "cow", "typewriter", "zebra", "door", "pragmatist", "toilet", "zar", "copenhagen", "heartbeat", "winter", "walk", "drifting", "dawn", "sea", "valley", "monument", "gazers", "water", "falling", "favourite", "candy", "smashing", "pumpkins", "car", "supercalifragilisticexpialidocious", "feelings", "music", "clarinet", "eye", "bunker", "card", "xylophone", "gelati", "canon", "bird", "battery", "snowflake", "crystal", "computer", "synthesizer", "point", "illuminate", "puzzle", "fist", "fluid", "common", "birthday", "christmas", "holiday", "fish", "pig", "flamboyant", "dichotomies", "anachronistic", "innovation", "creation", "present", "failiure", "auditorium", "homework", "laundering", "flash", "flame", "lighter", "dizzy", "geranium", "duty", "calm", "thirsty", "racing", "accident", "cubicle", "station", "dinosaur", "eagle", "guitar", "amplifier", "code", "flawless", "letters", "bride", "wedding", "tree", "crust", "killer", "whale", "cassette", "telecaster", "animal", "dragon", "decibel", "gravity", "movies", "association", "mail", "player", "tennis", "football", "handball", "mice", "fragrance", "majesty", "metallic", "puppets", "grid", "meaning", "silly", "wig", "windy", "waves", "bland", "shirt", "pointless", "freak", "adolescence", "adult", "error", "quit", "shoot", "something", "wardrobe", "ontology", "epistemology", "methodological", "awesome", "awkward", "great", "ethnomusicology", "stories", "entrepreneurship", "school", "future", "paper", "interactive", "art", "note", "key", "glasses", "board", "lone", "flying", "knowing", "love", "torbel", "cool", "fuck", "paper", "screen", "think", "hello", "space", "mom", "dad", "how", "are", "this", "game", "orbit", "create", "fish", "rocket", "blip", "old", "dying", "living", "light", "dark", "strong", "weak", "word", "book", "laughter", "politics", "colors", "travel", "traverse", "play", "time", "why", "mega", "satan", "plant", "plants", "konami", "pc", "mac", "slow", "glass", "fragile", "english", "coffee", "tea", "sugar", "babe", "enemy", "fighter", "endless", "stop", "quit", "helvetica", "netflix", "chill", "modern", "old", "friend", "cheat", "Periwinkle", "lawnchair", "schooner", "macadamia", "wombat", "ampersand", "sword", "snooze", "god", "candle", "bike", "rain", "sun", "memory", "food", "brain", "interaction", "film", "mistake", "easy", "moon", "sun", "hate", "funny", "fun", "but", "ok", "swag", "bee"}));
+		known_words1 = new string[] {"star", "hard", "line", "fast", "normal", "sleep", "sleepy", "drowsy", "chroma", "weird", "fish", "color", "colour", "gray", "grey", "hard", "velomira", "tosvik", "yolo", "ubrel", "plendavor", "quamisette", "dravolin", "zelvane", "morvik", "telbira", "gorvandel", "fluva", "nebra", "wobby", "halvoric", "brisko", "yavelle", "drun", "ostrela", "quibba", "selvor", "ulma", "pavri", "zov", "trumbel", "kelvo", "ombrelis", "virna", "ebo", "gubbly", "tavi", "mivora", "drossel", "drosel", "kelbo", "zumbo", "yeldo", "fanto", "brom", "bromme", "vek", "pavri"};
+		known_words2 = new string[] {"world", "explore", "qwerty", "cow", "typewriter", "zebra", "door", "pragmatist", "toilet", "zar", "copenhagen", "heartbeat", "winter", "walk", "drifting", "dawn", "sea", "valley", "monument", "gazers", "water", "falling", "favourite", "candy", "smashing", "pumpkins", "car", "supercalifragilisticexpialidocious", "feelings", "music", "clarinet", "eye", "bunker", "card", "xylophone", "gelati", "canon", "bird", "battery", "snowflake", "crystal", "computer", "synthesizer", "point", "illuminate", "puzzle", "fist", "fluid", "common", "birthday", "christmas", "holiday", "fish", "pig", "flamboyant", "dichotomies", "anachronistic", "innovation", "creation", "present", "failiure", "auditorium", "homework", "laundering", "flash", "flame", "lighter", "dizzy", "geranium", "duty", "calm", "thirsty", "racing", "accident", "cubicle", "station", "dinosaur", "eagle", "guitar", "amplifier", "code", "flawless", "letters", "bride", "wedding", "tree", "crust", "killer", "whale", "cassette", "telecaster", "animal", "dragon", "decibel", "gravity", "movies", "association", "mail", "player", "tennis", "football", "handball", "mice", "fragrance", "majesty", "metallic", "puppets", "grid", "meaning", "silly", "wig", "windy", "waves", "bland", "shirt", "pointless", "freak", "adolescence", "adult", "error", "quit", "shoot", "something", "wardrobe", "ontology", "epistemology", "methodological", "awesome", "awkward", "great", "ethnomusicology", "stories", "entrepreneurship", "school", "future", "paper", "interactive", "art", "note", "key", "glasses", "board", "lone", "flying", "knowing", "love", "torbel", "cool", "fuck", "paper", "screen", "think", "hello", "space", "mom", "dad", "how", "are", "this", "game", "orbit", "create", "fish", "rocket", "blip", "old", "dying", "living", "light", "dark", "strong", "weak", "word", "book", "laughter", "politics", "colors", "travel", "traverse", "play", "time", "why", "mega", "satan", "plant", "plants", "konami", "pc", "mac", "slow", "glass", "fragile", "english", "coffee", "tea", "sugar", "babe", "enemy", "fighter", "endless", "stop", "quit", "helvetica", "netflix", "chill", "modern", "old", "friend", "cheat", "Periwinkle", "lawnchair", "schooner", "macadamia", "wombat", "ampersand", "sword", "snooze", "god", "candle", "bike", "rain", "sun", "memory", "food", "brain", "interaction", "film", "mistake", "easy", "moon", "sun", "hate", "funny", "fun", "but", "ok", "swag", "bee"};
 		// Starting value only needs to differ from every reversed known word so the first match is
 		// never blocked.
 		prev_word = "halvo_bug";
@@ -42,7 +42,7 @@ public class KeySpawner : MonoBehaviour
 			// words that are never sent as enemies.
 			if (i >= known_words1.Length)
 			{
-				enemy_list.Push(RuntimeServices.op_Addition(known_words[i], ""));
+				enemy_list.Push(known_words[i] + "");
 			}
 			// Stored reversed to match the candidate built in check_word; the enemy list above
 			// keeps the forward spelling because it is pushed before reversing.
@@ -74,7 +74,7 @@ public class KeySpawner : MonoBehaviour
 			if (Input.GetKey(KeyCode.Return) || Input.GetKey("enter"))
 			{
 				Debug.Log("push!");
-				((Behaviour)(GameObject.Find("Main Camera").GetComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>())).enabled = toggle;
+				GameObject.Find("Main Camera").GetComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>().enabled = toggle;
 				// Enter flips the colour correction each time, starting by enabling it.
 				toggle = !toggle;
 			}
@@ -173,7 +173,7 @@ public class KeySpawner : MonoBehaviour
 			if (Input.GetKeyDown("s"))
 			{
 				text = "s";
-				text_offset.x = text_offset.x - 5.300000f;
+				text_offset.x = text_offset.x - 5.3f;
 			}
 			if (Input.GetKeyDown("t"))
 			{
@@ -220,11 +220,11 @@ public class KeySpawner : MonoBehaviour
 		{
 			this.gameObject.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 			this.gameObject.GetComponent<AudioSource>().Play();
-			GameObject x = ((GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(letter)), (Vector3)text_offset, Quaternion.identity)));
+			GameObject x = ((GameObject)(UnityEngine.Object.Instantiate(letter, text_offset, Quaternion.identity)));
 			((Text)(x.GetComponent(typeof(Text)))).text = text;
-			((UnityEngine.Object)(x.transform)).name = RuntimeServices.op_Addition(text, "");
+			x.transform.name = text + "";
 			x.transform.SetParent(GameObject.FindGameObjectWithTag("canva").transform, false);
-			x.transform.position = (Vector3)text_offset;
+			x.transform.position = text_offset;
 			x.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-1.0f, 1.0f), 12), ForceMode2D.Impulse);
 			x.GetComponent<Rigidbody2D>().AddTorque(UnityEngine.Random.Range(-0.03f, 0.03f), ForceMode2D.Impulse); 
 			// all_letters grows by one each press and only shrinks when a word matches; its first
@@ -247,9 +247,9 @@ public class KeySpawner : MonoBehaviour
 	public string reverse(string s)
 	{
 		string reverse_s = "";
-		for (int i = ((string)s).Length - 1; i >= 0; i--)
+		for (int i = s.Length - 1; i >= 0; i--)
 		{
-			reverse_s = RuntimeServices.op_Addition(reverse_s, s[i]);
+			reverse_s += s[i];
 		}
 		return reverse_s;
 	}
@@ -265,7 +265,7 @@ public class KeySpawner : MonoBehaviour
 		{
 			if (!word_found)
 			{
-				found_word = RuntimeServices.op_Addition(found_word, RuntimeServices.op_Addition(all_letters[i], ""));
+				found_word += all_letters[i] + "";
 				// Passes the number of letters in the candidate; once a match is found the loop
 				// keeps running but stops building candidates.
 				word_found = compare_word(found_word, all_letters.Length - i);
@@ -298,27 +298,27 @@ public class KeySpawner : MonoBehaviour
 					Physics2D.gravity = newGravity;
 				}
 				if (known_words[i] == "yarg" || known_words[i] == "yerg")
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Grayscale>())).enabled = true;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Grayscale>().enabled = true;
 				if (known_words[i] == "roloc" || known_words[i] == "ruoloc")
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Grayscale>())).enabled = false;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Grayscale>().enabled = false;
 				if (known_words[i] == "hsif")
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Fisheye>())).enabled = true;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Fisheye>().enabled = true;
 				if (known_words[i] == "driew")
 				{
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Twirl>())).enabled = true;
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>())).enabled = true;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Twirl>().enabled = true;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().enabled = true;
 				}
 				if(known_words[i] == "amorhc")
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>())).enabled = true;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().enabled = true;
 				if (known_words[i] == "peels" || known_words[i] == "ypeels" || known_words[i] == "ysword")
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>())).enabled = true;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>().enabled = true;
 				if (known_words[i] == "lamron")
 				{
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Fisheye>())).enabled = false;
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>())).enabled = false;
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>())).enabled = false;
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Twirl>())).enabled = false;
-					((Behaviour)(GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>())).enabled = false;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Fisheye>().enabled = false;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.MotionBlur>().enabled = false;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().enabled = false;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.Twirl>().enabled = false;
+					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>().enabled = false;
 					Time.timeScale = 1.0f;
 				}
 				if (known_words[i] == "wols")
@@ -332,33 +332,29 @@ public class KeySpawner : MonoBehaviour
 				for (int j = 0; j < known_words[i].Length && j < all_go_letters.Length; j++)
 				{
 					all_go_letters[j].GetComponent<Rigidbody2D>().isKinematic = true;
-					((fade_and_destroy)(all_go_letters[j].GetComponent(typeof(fade_and_destroy)))).set_fade(((float)found.Length));
-					Vector2 destination_pos = new Vector2(offset_x - j * 0.500f, offset_y);
+					((fade_and_destroy)(all_go_letters[j].GetComponent(typeof(fade_and_destroy)))).set_fade(found.Length);
+					Vector2 destination_pos = new Vector2(offset_x - j * 0.5f, offset_y);
 					((fade_and_destroy)(all_go_letters[j].GetComponent(typeof(fade_and_destroy)))).go_to_pos(destination_pos);
 				}
-				UnityScript.Lang.Array enemy_words_on_scene = new UnityScript.Lang.Array();
 				// Every enemyword object in the scene receives the matched word forward, e.g.
 				// typed "cow" is found as "woc" and sent as "cow".
-				enemy_words_on_scene = ((UnityScript.Lang.Array)(System.Array)(GameObject.FindGameObjectsWithTag("enemyword")));
-				for (int j = 0; j < enemy_words_on_scene.length; j++)
+				GameObject[] enemy_words_on_scene = GameObject.FindGameObjectsWithTag("enemyword");
+				for (int j = 0; j < enemy_words_on_scene.Length; j++)
 				{
-					object boo_tmp_1 = enemy_words_on_scene[j];
-					if (!((boo_tmp_1 is GameObject)))
-						boo_tmp_1 = RuntimeServices.Coerce(boo_tmp_1, typeof(GameObject));
-					GameObject x = ((GameObject)(boo_tmp_1));
+					GameObject x = enemy_words_on_scene[j];
 					((enemy_word)(x.GetComponent(typeof(enemy_word)))).send_word(reverse(found));
 				}
-				UnityScript.Lang.Array all_go_array = new UnityScript.Lang.Array((IEnumerable)all_letters);
-				UnityScript.Lang.Array all_le_array = new UnityScript.Lang.Array((IEnumerable)all_go_letters);
+				UnityScript.Lang.Array all_le_array = new UnityScript.Lang.Array((IEnumerable)all_letters);
+				UnityScript.Lang.Array all_go_array = new UnityScript.Lang.Array((IEnumerable)all_go_letters);
 				// Pops length entries, the matched letters, from the end, and their objects from the
 				// front, so the older letters survive.
 				for (int k = 0; k < length; k++)
 				{
-					all_go_array.Pop();
-					all_le_array.Shift();
+					all_le_array.Pop();
+					all_go_array.Shift();
 				}
-				all_letters = ((string[])(all_go_array.ToBuiltin(typeof(string))));
-				all_go_letters = ((GameObject[])(all_le_array.ToBuiltin(typeof(GameObject))));
+				all_letters = ((string[])(all_le_array.ToBuiltin(typeof(string))));
+				all_go_letters = ((GameObject[])(all_go_array.ToBuiltin(typeof(GameObject))));
 			}
 		}
 		return word_found;

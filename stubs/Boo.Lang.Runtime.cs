@@ -1,5 +1,5 @@
-// Stand-in of the Boo language runtime's RuntimeServices (no registry serves Boo.Lang): the array joining,
-// string addition and coercion that the converted scripts call.
+// Stand-in of the Boo language runtime's RuntimeServices (no registry serves Boo.Lang): the array joining
+// that the converted scripts call.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -21,11 +21,5 @@ namespace Boo.Lang.Runtime
 			}
 			return result;
 		}
-
-		public static string op_Addition(string lhs, string rhs) => string.Concat(lhs, rhs);
-		public static string op_Addition(string lhs, object rhs) => string.Concat(lhs, rhs);
-
-		public static object Coerce(object value, Type toType) =>
-			value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType);
 	}
 }

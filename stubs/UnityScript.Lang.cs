@@ -16,11 +16,6 @@ namespace UnityScript.Lang
 				this.items.Add(item);
 		}
 
-		public static implicit operator Array(System.Array array) => new Array(array);
-
-		public int length => items.Count;
-		public object this[int index] => items[index];
-
 		public void Push(object value) => items.Add(value);
 
 		public object Pop()
