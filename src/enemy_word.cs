@@ -20,20 +20,17 @@ public class enemy_word : MonoBehaviour {
 	// Picks a random word shorter than half the difficulty; with none, the enemy removes itself.
 	var words = new List<string>();//get a list of words that are good enough and add it
 	bool found=false;
-	var score =0;
+	var diff =0;
 	var list = new List<string>();
-	foreach (object w in ((GameObject.Find("KeySpawner").GetComponent(typeof(KeySpawner)))as KeySpawner).get_enemy_words())
-		list.Add(w as string);
-	score=(GameObject.FindGameObjectWithTag("spawner").GetComponent(typeof(enemy_spawner)) as enemy_spawner).get_diff();
-	if (score<0)
-	score=0;
-		string temp="";
+	foreach (string w in ((GameObject.Find("KeySpawner").GetComponent(typeof(KeySpawner)))as KeySpawner).get_enemy_words())
+		list.Add(w);
+	diff=(GameObject.FindGameObjectWithTag("spawner").GetComponent(typeof(enemy_spawner)) as enemy_spawner).get_diff();
+	if (diff<0)
+	diff=0;
 		for (int i=0; i<list.Count; i++)
 		{
-			temp=list[i];
-			
 			// Integer halving: difficulty 9 allows words of up to 3 letters.
-			if (temp.Length<score/2)
+			if (list[i].Length<diff/2)
 			{
 				words.Add(list[i]);
 				found=true;
