@@ -21,7 +21,7 @@ public class star_optimized_controller : MonoBehaviour
 	
 	public void Start()
 	{
-		sr = (SpriteRenderer)transform.gameObject.transform.GetComponent(typeof(SpriteRenderer));
+		sr = (SpriteRenderer)transform.GetComponent(typeof(SpriteRenderer));
 		if(sr == null)
 		{
 			Debug.Log("star could not find sprite renderer :(");

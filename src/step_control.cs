@@ -37,9 +37,9 @@ public class step_control : MonoBehaviour
 		{
 			// Measures the distance to the wall at x = 7 × side; if a 2-unit step does not fit
 			// (0.1 margin), the direction reverses first.
-			var temp_side = Mathf.Abs(transform.position.x - 7 * side);
-			Debug.Log("distance to side: " + temp_side);
-			if(temp_side > move_amount + 0.1f)
+			var distance_to_side = Mathf.Abs(transform.position.x - 7 * side);
+			Debug.Log("distance to side: " + distance_to_side);
+			if(distance_to_side > move_amount + 0.1f)
 			{
 				Debug.Log("can move to original side");
 				start_posx = end_posx;
