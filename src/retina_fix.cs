@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 // Added to make the game work best on high res screens
 public class retina_fix : MonoBehaviour
